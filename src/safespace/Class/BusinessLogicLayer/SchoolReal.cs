@@ -3,14 +3,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using Safe.Class.Constant;
 using Safe.Class.DataAccessLayer;
-using Safe.Class.BaseInform;
-using Safe.Class.SecrityManage;
-using Safe.Class.CardManage;
-using Share.Authorization;
-using Share.BaseManage;
-using Share.UserInfo;
-using Share.Public;
-using Share.UIManage;
 using Share.Data;
 namespace Safe.Class.BusinessLogicLayer
 {
