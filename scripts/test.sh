@@ -1,15 +1,12 @@
 #!/usr/bin/env bash
-# The project's test command: installs what is missing from Debian's packages,
-# builds the library and the tests, and runs every test.
+# The project's test command: installs what is missing from Debian's packages, starts
+# PostgreSQL and the SQL Server stand-in, builds the library and the tests, runs every test,
+# and stops what it started.
 set -euo pipefail
 cd "$(dirname "$0")/.."
+. scripts/services.sh
 
-need=""
-command -v mono >/dev/null || need="$need mono-complete"
-if [ -n "$need" ]; then
-  apt-get update
-  DEBIAN_FRONTEND=noninteractive apt-get install -y $need
-fi
-
+install_missing
 dotnet build src/Safe.Class.csproj
+start_services
 dotnet test tests/Safe.Class.Tests/Safe.Class.Tests.csproj
