@@ -429,7 +429,7 @@ CREATE TABLE cardhuman (
     driverimage varchar(100), love varchar(50), college varchar(50), intime varchar(40),
     importtime varchar(40), lasteditby varchar(20), lasteditdt varchar(40), carid varchar(40)
 );
-CREATE FUNCTION cardhuman_sel_sp(trantype varchar, id integer DEFAULT NULL,
+CREATE FUNCTION cardhuman_sel_sp(trantype varchar, id varchar DEFAULT NULL,
     name varchar DEFAULT NULL, nation varchar DEFAULT NULL, sex varchar DEFAULT NULL,
     birth varchar DEFAULT NULL, native varchar DEFAULT NULL, address varchar DEFAULT NULL,
     idno varchar DEFAULT NULL, married varchar DEFAULT NULL, degree varchar DEFAULT NULL,
@@ -448,7 +448,16 @@ RETURNS refcursor LANGUAGE plpgsql AS $$
 DECLARE c refcursor;
 BEGIN
     IF upper(trantype) = 'ONE' THEN
-        OPEN c FOR SELECT * FROM cardhuman t WHERE t.id = id;
+        OPEN c FOR SELECT * FROM cardhuman t WHERE t.id = nullif(id, '')::integer;
+    ELSIF trantype = 'ApplyList' THEN
+        -- the applicants; @ID is the card type they have a photo for
+        OPEN c FOR SELECT * FROM cardhuman t
+            WHERE (nullif(name, '') IS NULL OR t.name = name)
+              AND (nullif(idno, '') IS NULL OR t.idno = idno)
+              AND (nullif(intime, '') IS NULL OR t.intime LIKE intime || '%')
+              AND (nullif(id, '') IS NULL OR EXISTS (SELECT 1 FROM cardphoto p
+                   WHERE p.cardnameid = id AND p.idno IN (t.idno, t.carid)))
+            ORDER BY t.id;
     ELSE
         OPEN c FOR EXECUTE 'SELECT * FROM cardhuman' || coalesce(searchwhere, '');
     END IF;
@@ -466,9 +475,11 @@ CREATE FUNCTION cardhuman_save_sp(trantype varchar, id integer DEFAULT NULL,
     carimage varchar DEFAULT NULL, headimage varchar DEFAULT NULL,
     driverimage varchar DEFAULT NULL, love varchar DEFAULT NULL, college varchar DEFAULT NULL,
     intime varchar DEFAULT NULL, importtime varchar DEFAULT NULL,
-    lasteditby varchar DEFAULT NULL, lasteditdt varchar DEFAULT NULL, carid varchar DEFAULT NULL)
+    lasteditby varchar DEFAULT NULL, lasteditdt varchar DEFAULT NULL, carid varchar DEFAULT NULL,
+    cardfileid varchar DEFAULT NULL)
 RETURNS SETOF integer LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
+DECLARE key varchar; p record;
 BEGIN
     IF upper(trantype) = 'INSERT' THEN
         RETURN QUERY INSERT INTO cardhuman (name, nation, sex, birth, native, address, idno, married, degree, visage, depart,
@@ -490,6 +501,18 @@ BEGIN
             importtime = importtime, lasteditby = lasteditby, lasteditdt = lasteditdt,
             carid = carid
             WHERE t.id = id RETURNING t.id;
+    ELSIF trantype = 'Move' THEN
+        -- move the photo of the person (@IDNo) or vehicle (@cardfileid) for card type @ID
+        -- from the temporary area (cardphoto) to the person's record
+        key := coalesce(nullif(idno, ''), cardfileid);
+        FOR p IN SELECT * FROM cardphoto f WHERE f.idno = key AND f.cardnameid = id::varchar AND NOT f.moved LOOP
+            UPDATE cardhuman t SET photo = p.photo WHERE key IN (t.idno, t.carid);
+            IF NOT FOUND THEN
+                INSERT INTO cardhuman (idno, carid, photo) VALUES (nullif(idno, ''), cardfileid, p.photo);
+            END IF;
+            UPDATE cardphoto f SET moved = true WHERE f.id = p.id;
+            RETURN NEXT p.id;
+        END LOOP;
     ELSIF upper(trantype) = 'DELETE' THEN
         RETURN QUERY DELETE FROM cardhuman t WHERE t.id = id RETURNING t.id;
     END IF;
@@ -535,3 +558,305 @@ BEGIN
         RETURN QUERY DELETE FROM edkillsend t WHERE t.id = id RETURNING t.id;
     END IF;
 END $$;
+
+-- The card applications (safespace.BAL, Population). The procedures called through
+-- DBComm.CombineString take their arguments by position, as text: '' and NULL both mean
+-- "not given"; new/INSERT returns the new ID first; update leaves a column alone where its
+-- argument is not given. Columns whose meaning the callers do not say are named value1...
+CREATE TABLE company (
+    id serial PRIMARY KEY,
+    companyname varchar(100), shortname varchar(50), lasteditby varchar(50)
+);
+CREATE FUNCTION companyedit(trantype varchar, id varchar, a3 varchar, companyname varchar,
+    lasteditby varchar, a6 varchar DEFAULT NULL, shortname varchar DEFAULT NULL)
+RETURNS SETOF integer LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+    IF trantype = 'new' THEN
+        RETURN QUERY INSERT INTO company (companyname, lasteditby)
+            VALUES (nullif(companyname, ''), nullif(lasteditby, '')) RETURNING company.id;
+    ELSIF trantype = 'updatesname' THEN
+        -- the short name of the company of card @4, edited by @5
+        RETURN QUERY UPDATE company t SET shortname = shortname, lasteditby = lasteditby
+            FROM carddetail d WHERE d.id = companyname::integer AND t.id::varchar = d.companyid
+            RETURNING t.id;
+    END IF;
+END $$;
+
+CREATE TABLE companydetail (
+    id serial PRIMARY KEY,
+    companyid varchar(20), cardnameid varchar(20), value1 varchar(100), value2 varchar(100),
+    value3 varchar(100), value4 varchar(100), value5 varchar(100)
+);
+CREATE FUNCTION companydetailedit(trantype varchar, id varchar, companyid varchar,
+    cardnameid varchar, value1 varchar DEFAULT NULL, value2 varchar DEFAULT NULL,
+    value3 varchar DEFAULT NULL, value4 varchar DEFAULT NULL, value5 varchar DEFAULT NULL)
+RETURNS SETOF integer LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+    IF trantype = 'construct' THEN
+        -- the construction card (type 8) names its company in the ID slot
+        companyid := id;
+    END IF;
+    RETURN QUERY INSERT INTO companydetail (companyid, cardnameid, value1, value2, value3, value4, value5)
+        VALUES (nullif(companyid, ''), nullif(cardnameid, ''), nullif(value1, ''), nullif(value2, ''),
+        nullif(value3, ''), nullif(value4, ''), nullif(value5, '')) RETURNING companydetail.id;
+END $$;
+
+CREATE TABLE cardcommuser (
+    id serial PRIMARY KEY,
+    companyid varchar(20), value1 varchar(100), value2 varchar(100), value3 varchar(100),
+    value4 varchar(100), value5 varchar(100), value6 varchar(100), value7 varchar(100),
+    value8 varchar(100), value9 varchar(100), value10 varchar(100), value11 varchar(100),
+    value12 varchar(100), value13 varchar(100), companydetailid varchar(20)
+);
+CREATE FUNCTION cardcommuseredit(trantype varchar, id varchar, companyid varchar,
+    value1 varchar, value2 varchar, value3 varchar, value4 varchar, value5 varchar,
+    value6 varchar, value7 varchar, value8 varchar, value9 varchar, value10 varchar,
+    value11 varchar, value12 varchar, value13 varchar, companydetailid varchar)
+RETURNS SETOF integer LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+    IF trantype IN ('new', 'Construnctnew') THEN
+        RETURN QUERY INSERT INTO cardcommuser (companyid, value1, value2, value3, value4, value5,
+            value6, value7, value8, value9, value10, value11, value12, value13, companydetailid)
+            VALUES (nullif(companyid, ''), nullif(value1, ''), nullif(value2, ''), nullif(value3, ''),
+            nullif(value4, ''), nullif(value5, ''), nullif(value6, ''), nullif(value7, ''),
+            nullif(value8, ''), nullif(value9, ''), nullif(value10, ''), nullif(value11, ''),
+            nullif(value12, ''), nullif(value13, ''), nullif(companydetailid, ''))
+            RETURNING cardcommuser.id;
+    ELSIF trantype = 'update' THEN
+        RETURN QUERY UPDATE cardcommuser t SET companyid = coalesce(nullif(companyid, ''), t.companyid),
+            value1 = coalesce(nullif(value1, ''), t.value1), value2 = coalesce(nullif(value2, ''), t.value2),
+            value3 = coalesce(nullif(value3, ''), t.value3), value4 = coalesce(nullif(value4, ''), t.value4),
+            value5 = coalesce(nullif(value5, ''), t.value5), value6 = coalesce(nullif(value6, ''), t.value6),
+            value7 = coalesce(nullif(value7, ''), t.value7), value8 = coalesce(nullif(value8, ''), t.value8),
+            value9 = coalesce(nullif(value9, ''), t.value9), value10 = coalesce(nullif(value10, ''), t.value10),
+            value11 = coalesce(nullif(value11, ''), t.value11), value12 = coalesce(nullif(value12, ''), t.value12),
+            value13 = coalesce(nullif(value13, ''), t.value13),
+            companydetailid = coalesce(nullif(companydetailid, ''), t.companydetailid)
+            WHERE t.id = id::integer RETURNING t.id;
+    END IF;
+END $$;
+
+CREATE TABLE cardcommcar (
+    id serial PRIMARY KEY,
+    companyid varchar(20), value1 varchar(100), value2 varchar(100), value3 varchar(100),
+    value4 varchar(100), value5 varchar(100), value6 varchar(100), value7 varchar(100),
+    value8 varchar(100), value9 varchar(100), value10 varchar(100), licence varchar(100),
+    companydetailid varchar(20), cardfileid varchar(100)
+);
+CREATE FUNCTION cardcommcaredit(trantype varchar, id varchar, companyid varchar,
+    value1 varchar, value2 varchar, value3 varchar, value4 varchar, value5 varchar,
+    value6 varchar, value7 varchar, value8 varchar, value9 varchar, value10 varchar,
+    licence varchar, companydetailid varchar, cardfileid varchar DEFAULT NULL)
+RETURNS SETOF integer LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+    IF trantype = 'new' THEN
+        RETURN QUERY INSERT INTO cardcommcar (companyid, value1, value2, value3, value4, value5,
+            value6, value7, value8, value9, value10, licence, companydetailid, cardfileid)
+            VALUES (nullif(companyid, ''), nullif(value1, ''), nullif(value2, ''), nullif(value3, ''),
+            nullif(value4, ''), nullif(value5, ''), nullif(value6, ''), nullif(value7, ''),
+            nullif(value8, ''), nullif(value9, ''), nullif(value10, ''), nullif(licence, ''),
+            nullif(companydetailid, ''), nullif(cardfileid, '')) RETURNING cardcommcar.id;
+    ELSIF trantype = 'update' THEN
+        RETURN QUERY UPDATE cardcommcar t SET companyid = coalesce(nullif(companyid, ''), t.companyid),
+            value1 = coalesce(nullif(value1, ''), t.value1), value2 = coalesce(nullif(value2, ''), t.value2),
+            value3 = coalesce(nullif(value3, ''), t.value3), value4 = coalesce(nullif(value4, ''), t.value4),
+            value5 = coalesce(nullif(value5, ''), t.value5), value6 = coalesce(nullif(value6, ''), t.value6),
+            value7 = coalesce(nullif(value7, ''), t.value7), value8 = coalesce(nullif(value8, ''), t.value8),
+            value9 = coalesce(nullif(value9, ''), t.value9), value10 = coalesce(nullif(value10, ''), t.value10),
+            licence = coalesce(nullif(licence, ''), t.licence),
+            companydetailid = coalesce(nullif(companydetailid, ''), t.companydetailid)
+            WHERE t.id = id::integer RETURNING t.id;
+    END IF;
+END $$;
+
+-- the file kept for a company's user or vehicle (@4); a blank file number is given one
+CREATE TABLE fileaccept (
+    id serial PRIMARY KEY,
+    companyid varchar(20), ownerid varchar(20), fileno varchar(20)
+);
+CREATE FUNCTION fileacceptedit(trantype varchar, id varchar, companyid varchar, ownerid varchar)
+RETURNS SETOF integer LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM fileaccept t WHERE t.companyid IS NOT DISTINCT FROM nullif(companyid, '')
+                   AND t.ownerid = ownerid) THEN
+        INSERT INTO fileaccept (companyid, ownerid) VALUES (nullif(companyid, ''), ownerid);
+    END IF;
+    RETURN QUERY UPDATE fileaccept t SET fileno = 'F' || lpad(t.id::varchar, 6, '0')
+        WHERE t.companyid IS NOT DISTINCT FROM nullif(companyid, '') AND t.ownerid = ownerid
+          AND coalesce(t.fileno, '') = '' RETURNING t.id;
+END $$;
+
+CREATE TABLE carddetail (
+    id serial PRIMARY KEY,
+    cardnameid varchar(20), maturity varchar(40), cardnumber varchar(50), companyid varchar(20),
+    commuserid varchar(20), commcarid varchar(20), value1 varchar(100), value2 varchar(100),
+    value3 varchar(100), value4 varchar(100), status varchar(20), value5 varchar(100),
+    companydetailid varchar(20), createdby varchar(50), lasteditby varchar(50)
+);
+CREATE FUNCTION carddetailedit(trantype varchar, id varchar, cardnameid varchar, maturity varchar,
+    cardnumber varchar, companyid varchar DEFAULT NULL, commuserid varchar DEFAULT NULL,
+    commcarid varchar DEFAULT NULL, value1 varchar DEFAULT NULL, value2 varchar DEFAULT NULL,
+    value3 varchar DEFAULT NULL, value4 varchar DEFAULT NULL, status varchar DEFAULT NULL,
+    value5 varchar DEFAULT NULL, companydetailid varchar DEFAULT NULL,
+    createdby varchar DEFAULT NULL, lasteditby varchar DEFAULT NULL)
+RETURNS SETOF integer LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+    IF trantype = 'new' THEN
+        RETURN QUERY INSERT INTO carddetail (cardnameid, maturity, cardnumber, companyid, commuserid,
+            commcarid, value1, value2, value3, value4, status, value5, companydetailid, createdby, lasteditby)
+            VALUES (nullif(cardnameid, ''), nullif(maturity, ''), nullif(cardnumber, ''),
+            nullif(companyid, ''), nullif(commuserid, ''), nullif(commcarid, ''), nullif(value1, ''),
+            nullif(value2, ''), nullif(value3, ''), nullif(value4, ''), nullif(status, ''),
+            nullif(value5, ''), nullif(companydetailid, ''), nullif(createdby, ''), nullif(lasteditby, ''))
+            RETURNING carddetail.id;
+    ELSIF trantype IN ('update', 'confirm') THEN
+        RETURN QUERY UPDATE carddetail t SET cardnameid = coalesce(nullif(cardnameid, ''), t.cardnameid),
+            maturity = coalesce(nullif(maturity, ''), t.maturity),
+            cardnumber = coalesce(nullif(cardnumber, ''), t.cardnumber),
+            companyid = coalesce(nullif(companyid, ''), t.companyid),
+            commuserid = coalesce(nullif(commuserid, ''), t.commuserid),
+            commcarid = coalesce(nullif(commcarid, ''), t.commcarid),
+            value1 = coalesce(nullif(value1, ''), t.value1), value2 = coalesce(nullif(value2, ''), t.value2),
+            value3 = coalesce(nullif(value3, ''), t.value3), value4 = coalesce(nullif(value4, ''), t.value4),
+            status = coalesce(nullif(status, ''), t.status), value5 = coalesce(nullif(value5, ''), t.value5),
+            companydetailid = coalesce(nullif(companydetailid, ''), t.companydetailid),
+            lasteditby = coalesce(nullif(lasteditby, ''), t.lasteditby)
+            WHERE t.id = id::integer RETURNING t.id;
+    END IF;
+END $$;
+
+-- the driver card's photo values
+CREATE TABLE carddetailexpand (
+    id serial PRIMARY KEY,
+    cardid varchar(20), value1 varchar(100), value2 varchar(100), value3 varchar(100)
+);
+CREATE FUNCTION carddetailexpandedit(trantype varchar, cardid varchar, value1 varchar,
+    value2 varchar, value3 varchar)
+RETURNS SETOF integer LANGUAGE sql AS $$
+    INSERT INTO carddetailexpand (cardid, value1, value2, value3)
+    VALUES (nullif(cardid, ''), nullif(value1, ''), nullif(value2, ''), nullif(value3, ''))
+    RETURNING id;
+$$;
+
+-- a card's status records
+CREATE TABLE cardrecord (
+    id serial PRIMARY KEY,
+    cardid varchar(20), status varchar(20), useraccount varchar(50)
+);
+CREATE FUNCTION cardrecordedit(trantype varchar, id varchar, cardid varchar, status varchar,
+    useraccount varchar)
+RETURNS SETOF integer LANGUAGE sql AS $$
+    INSERT INTO cardrecord (cardid, status, useraccount)
+    VALUES (nullif(cardid, ''), nullif(status, ''), nullif(useraccount, '')) RETURNING id;
+$$;
+
+-- the temporary area of the applicants' photos (CardHuman_Save_sp Move empties it)
+CREATE TABLE cardphoto (
+    id serial PRIMARY KEY,
+    idno varchar(40), cardnameid varchar(20), photo varchar(100), moved boolean NOT NULL DEFAULT false
+);
+
+-- entry-permit forms: @5..@26 are the caller's fields 0..21, @28 and @29 its fields 23 and 24,
+-- @33 its field 22, @31 the status
+CREATE TABLE comeappform (
+    id serial PRIMARY KEY,
+    companydetailid varchar(20),
+    value0 varchar(100), value1 varchar(100), value2 varchar(100), value3 varchar(100),
+    value4 varchar(100), value5 varchar(100), value6 varchar(100), value7 varchar(100),
+    value8 varchar(100), value9 varchar(100), value10 varchar(100), value11 varchar(100),
+    value12 varchar(100), value13 varchar(100), value14 varchar(100), value15 varchar(100),
+    value16 varchar(100), value17 varchar(100), value18 varchar(100), value19 varchar(100),
+    value20 varchar(100), value21 varchar(100), value22 varchar(100), value23 varchar(100),
+    value24 varchar(100), status varchar(20)
+);
+CREATE FUNCTION comeappformedit(trantype varchar, id varchar, a3 varchar, companydetailid varchar,
+    value0 varchar, value1 varchar, value2 varchar, value3 varchar, value4 varchar, value5 varchar,
+    value6 varchar, value7 varchar, value8 varchar, value9 varchar, value10 varchar, value11 varchar,
+    value12 varchar, value13 varchar, value14 varchar, value15 varchar, value16 varchar,
+    value17 varchar, value18 varchar, value19 varchar, value20 varchar, value21 varchar,
+    a27 varchar, value23 varchar, value24 varchar, a30 varchar, status varchar, a32 varchar,
+    value22 varchar, a34 varchar, a35 varchar, a36 varchar, a37 varchar, a38 varchar)
+RETURNS SETOF integer LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+DECLARE v varchar[] := ARRAY[value0, value1, value2, value3, value4, value5, value6, value7,
+    value8, value9, value10, value11, value12, value13, value14, value15, value16, value17,
+    value18, value19, value20, value21, value22, value23, value24];
+BEGIN
+    IF upper(trantype) = 'INSERT' THEN
+        INSERT INTO comeappform (companydetailid, status) VALUES (nullif(companydetailid, ''), nullif(status, ''))
+            RETURNING comeappform.id INTO id;
+    END IF;
+    RETURN QUERY UPDATE comeappform t SET companydetailid = coalesce(nullif(companydetailid, ''), t.companydetailid),
+        value0 = coalesce(nullif(v[1], ''), t.value0), value1 = coalesce(nullif(v[2], ''), t.value1),
+        value2 = coalesce(nullif(v[3], ''), t.value2), value3 = coalesce(nullif(v[4], ''), t.value3),
+        value4 = coalesce(nullif(v[5], ''), t.value4), value5 = coalesce(nullif(v[6], ''), t.value5),
+        value6 = coalesce(nullif(v[7], ''), t.value6), value7 = coalesce(nullif(v[8], ''), t.value7),
+        value8 = coalesce(nullif(v[9], ''), t.value8), value9 = coalesce(nullif(v[10], ''), t.value9),
+        value10 = coalesce(nullif(v[11], ''), t.value10), value11 = coalesce(nullif(v[12], ''), t.value11),
+        value12 = coalesce(nullif(v[13], ''), t.value12), value13 = coalesce(nullif(v[14], ''), t.value13),
+        value14 = coalesce(nullif(v[15], ''), t.value14), value15 = coalesce(nullif(v[16], ''), t.value15),
+        value16 = coalesce(nullif(v[17], ''), t.value16), value17 = coalesce(nullif(v[18], ''), t.value17),
+        value18 = coalesce(nullif(v[19], ''), t.value18), value19 = coalesce(nullif(v[20], ''), t.value19),
+        value20 = coalesce(nullif(v[21], ''), t.value20), value21 = coalesce(nullif(v[22], ''), t.value21),
+        value22 = coalesce(nullif(v[23], ''), t.value22), value23 = coalesce(nullif(v[24], ''), t.value23),
+        value24 = coalesce(nullif(v[25], ''), t.value24), status = coalesce(nullif(status, ''), t.status)
+        WHERE t.id = id::integer RETURNING t.id;
+END $$;
+
+-- checkers and persons in charge of the entry permits: a row when one of that name exists
+CREATE TABLE checkerinfo (
+    id serial PRIMARY KEY,
+    checker varchar(50), cometype varchar(20), ischarger boolean NOT NULL DEFAULT false
+);
+CREATE FUNCTION checkerinfoedit_sp(trantype varchar, id varchar, checker varchar,
+    cometype varchar DEFAULT NULL)
+RETURNS SETOF integer LANGUAGE sql AS $$
+    SELECT t.id FROM checkerinfo t
+    WHERE t.checker = $3 AND (($1 = 'chechchecker' AND NOT t.ischarger AND t.cometype = $4)
+                           OR ($1 = 'Checkcharger' AND t.ischarger));
+$$;
+
+-- visitors and their entries
+CREATE TABLE comeuser (
+    id serial PRIMARY KEY,
+    name varchar(50), idno varchar(40), companyname varchar(100)
+);
+CREATE TABLE comerecord (
+    id serial PRIMARY KEY,
+    comeuserid integer, intime varchar(40), outtime varchar(40)
+);
+CREATE FUNCTION comeuseredit(trantype varchar, comeuserid varchar)
+RETURNS SETOF comeuser LANGUAGE sql AS $$
+    SELECT * FROM comeuser WHERE $1 = 'RealDetailgrid' AND id = $2::integer;
+$$;
+CREATE FUNCTION comerecordedit(trantype varchar, comeuserid varchar)
+RETURNS SETOF comerecord LANGUAGE sql AS $$
+    SELECT * FROM comerecord WHERE $1 = 'ComeRecord' AND comeuserid = $2::integer ORDER BY id;
+$$;
+
+-- temporary residents: the rows Population's grid lists, their applications and confirmations
+CREATE TABLE apptmp (
+    id serial PRIMARY KEY,
+    name varchar(50), idno varchar(40), applyuser varchar(50), comelocaldate varchar(40),
+    handledate varchar(40), islive integer, iswhcenter integer, templiveaddr varchar(100),
+    confirmer varchar(50)
+);
+CREATE FUNCTION apptmp_new(trantype varchar, id integer, "user" varchar, comelocaldate varchar,
+    handledate varchar, islive integer, iswhcenter integer, templiveaddr varchar)
+RETURNS SETOF integer LANGUAGE sql AS $$
+    UPDATE apptmp SET applyuser = $3, comelocaldate = $4, handledate = $5, islive = $6,
+        iswhcenter = $7, templiveaddr = $8
+    WHERE id = $2 RETURNING id;
+$$;
+CREATE FUNCTION apptmp_confirm(trantype varchar, id integer, confirmer varchar)
+RETURNS SETOF integer LANGUAGE sql AS $$
+    -- only an application not yet confirmed can be
+    UPDATE apptmp SET confirmer = $3
+    WHERE id = $2 AND applyuser IS NOT NULL AND confirmer IS NULL RETURNING id;
+$$;
