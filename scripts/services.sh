@@ -1,7 +1,8 @@
 # Sourced by scripts/test.sh and scripts/example.sh: installs what is missing from Debian's
 # packages, then starts and stops the services the library needs here: a throw-away
-# PostgreSQL cluster with db/*.sql loaded, and stubs/SqlServerStandIn (SQL Server's stand-in)
-# on 127.0.0.1:1433, which hands every request on to that cluster.
+# PostgreSQL cluster with db/*.sql loaded, stubs/SqlServerStandIn (SQL Server's stand-in)
+# on 127.0.0.1:1433, which hands every request on to that cluster, and for Integrated
+# Security a throw-away Kerberos realm whose user's ticket SqlClient sends at login.
 
 PG_PORT=55432
 install_missing() {
@@ -42,7 +43,46 @@ start_services() {
   return 1
 }
 
+# A throw-away KDC (realm SAFE.TEST on 127.0.0.1:58088) with the principals tester and
+# MSSQLSvc/localhost[:1433]; kinit's tester and exports KRB5_CONFIG and KRB5CCNAME.
+start_kdc() {
+  mkdir "$WORK/krb5"
+  cat > "$WORK/krb5/krb5.conf" <<CONF
+[libdefaults]
+  default_realm = SAFE.TEST
+  dns_lookup_kdc = false
+  dns_lookup_realm = false
+  rdns = false
+[realms]
+  SAFE.TEST = {
+    kdc = 127.0.0.1:58088
+  }
+[domain_realm]
+  localhost = SAFE.TEST
+CONF
+  cat > "$WORK/krb5/kdc.conf" <<CONF
+[realms]
+  SAFE.TEST = {
+    database_name = $WORK/krb5/principal
+    key_stash_file = $WORK/krb5/stash
+    kdc_ports = 58088
+    kdc_tcp_ports = 58088
+  }
+CONF
+  export KRB5_CONFIG="$WORK/krb5/krb5.conf" KRB5_KDC_PROFILE="$WORK/krb5/kdc.conf"
+  export KRB5CCNAME="FILE:$WORK/krb5/ccache"
+  kdb5_util create -s -r SAFE.TEST -P "master-$$" >/dev/null
+  kadmin.local -q "addprinc -pw tester-$$ tester" >/dev/null
+  # SqlClient on Mono names the service MSSQLSvc/localhost:1433, which GSSAPI asks for as
+  # MSSQLSvc/localhost (a host-based name without the port): both are there
+  kadmin.local -q "addprinc -randkey MSSQLSvc/localhost:1433" >/dev/null
+  kadmin.local -q "addprinc -randkey MSSQLSvc/localhost" >/dev/null
+  krb5kdc -r SAFE.TEST -P "$WORK/krb5/kdc.pid"
+  echo "tester-$$" | kinit tester >/dev/null
+}
+
 stop_services() {
+  [ -s "$WORK/krb5/kdc.pid" ] && kill "$(cat "$WORK/krb5/kdc.pid")" 2>/dev/null
   [ -n "${STANDIN_PID:-}" ] && kill "$STANDIN_PID" 2>/dev/null
   if [ -s "$WORK/standin.log" ]; then
     echo "== stand-in log"; cat "$WORK/standin.log"

@@ -1,12 +1,13 @@
 #!/usr/bin/env bash
 # The project's test command: installs what is missing from Debian's packages, starts
-# PostgreSQL and the SQL Server stand-in, builds the library and the tests, runs every test,
-# and stops what it started.
+# PostgreSQL, the SQL Server stand-in and a throw-away Kerberos realm, builds the library
+# and the tests, runs every test, and stops what it started.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 . scripts/services.sh
 
-install_missing
+install_missing krb5-kdc krb5-user krb5-admin-server
 dotnet build src/Safe.Class.csproj
 start_services
+start_kdc
 dotnet test tests/Safe.Class.Tests/Safe.Class.Tests.csproj
