@@ -81,7 +81,49 @@ CONF
   echo "tester-$$" | kinit tester >/dev/null
 }
 
+# The test site tests/web in its host: fastcgi-mono-server4 (127.0.0.1:59000) behind nginx
+# (http://127.0.0.1:58080); exports SITE_URL and SITE_DIR.
+start_web() {
+  export SITE_DIR="$PWD/tests/web" SITE_URL="http://127.0.0.1:58080"
+  mkdir -p "$SITE_DIR/bin" "$WORK/nginx"
+  cp src/bin/Debug/net48/Safe.Class.dll "$SITE_DIR/bin/"
+  fastcgi-mono-server4 /applications=/:"$SITE_DIR" /socket=tcp:127.0.0.1:59000 > "$WORK/fastcgi.log" 2>&1 &
+  FASTCGI_PID=$!
+  cat > "$WORK/nginx/nginx.conf" <<CONF
+pid $WORK/nginx/nginx.pid;
+error_log $WORK/nginx/error.log;
+events {}
+http {
+  access_log off;
+  client_body_temp_path $WORK/nginx/body;
+  fastcgi_temp_path $WORK/nginx/fastcgi;
+  proxy_temp_path $WORK/nginx/proxy;
+  uwsgi_temp_path $WORK/nginx/uwsgi;
+  scgi_temp_path $WORK/nginx/scgi;
+  server {
+    listen 127.0.0.1:58080;
+    root $SITE_DIR;
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_pass 127.0.0.1:59000;
+    }
+  }
+}
+CONF
+  nginx -c "$WORK/nginx/nginx.conf" -p "$WORK/nginx"
+  for i in $(seq 1 150); do
+    curl -sf -o /dev/null "$SITE_URL/index.aspx" && return 0
+    sleep 0.2
+  done
+  cat "$WORK/fastcgi.log" "$WORK/nginx/error.log"
+  return 1
+}
+
 stop_services() {
+  [ -s "$WORK/nginx/nginx.pid" ] && kill "$(cat "$WORK/nginx/nginx.pid")" 2>/dev/null
+  [ -n "${FASTCGI_PID:-}" ] && kill "$FASTCGI_PID" 2>/dev/null
   [ -s "$WORK/krb5/kdc.pid" ] && kill "$(cat "$WORK/krb5/kdc.pid")" 2>/dev/null
   [ -n "${STANDIN_PID:-}" ] && kill "$STANDIN_PID" 2>/dev/null
   if [ -s "$WORK/standin.log" ]; then

@@ -1,0 +1,2 @@
+<%@ Page Language="C#" %>
+<pre><%= Server.HtmlEncode(Convert.ToString(Session["Err"])) %></pre>

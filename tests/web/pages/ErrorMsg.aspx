@@ -1,0 +1,7 @@
+<%@ Page Language="C#" Inherits="WebBase.Web.BasePage.Base" %>
+<script runat="server">
+	void Page_Load(object sender, EventArgs e)
+	{
+		ShowErrorMsg(Request.QueryString["msg"]);
+	}
+</script>

@@ -1,0 +1,2 @@
+<%@ Page Language="C#" Inherits="WebBase.Web.BasePage.Base" %>
+<p>account=<%= GmpUser.Account %>;name=<%= GmpUser.UserName %>;</p>

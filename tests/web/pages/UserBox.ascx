@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="WebBase.Web.BasePage.BaseUserControl" %>
+<p>control account=<%= GmpUser.Account %>;name=<%= GmpUser.UserName %>;</p>
