@@ -13,6 +13,14 @@ namespace Share.Data
 		{
 		}
 
+		private static SqlCommand CreateCommand(SqlConnection cn, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+		{
+			SqlCommand cmd = new SqlCommand();
+			cmd.Connection = cn;
+			CommClass.DBComm.PrepareCommand(cmd, commandType, commandText, commandParameters);
+			return cmd;
+		}
+
 		/// <summary>
 		/// 执行命令，返回数据集
 		/// </summary>
@@ -20,11 +28,8 @@ namespace Share.Data
 		{
 			using (SqlConnection cn = new SqlConnection(connectionString))
 			{
-				SqlCommand cmd = new SqlCommand();
-				cmd.Connection = cn;
-				CommClass.DBComm.PrepareCommand(cmd, commandType, commandText, commandParameters);
 				DataSet ds = new DataSet();
-				SqlDataAdapter da = new SqlDataAdapter(cmd);
+				SqlDataAdapter da = new SqlDataAdapter(CreateCommand(cn, commandType, commandText, commandParameters));
 				da.Fill(ds);
 				return ds;
 			}
@@ -39,10 +44,7 @@ namespace Share.Data
 			try
 			{
 				cn.Open();
-				SqlCommand cmd = new SqlCommand();
-				cmd.Connection = cn;
-				CommClass.DBComm.PrepareCommand(cmd, commandType, commandText, commandParameters);
-				return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+				return CreateCommand(cn, commandType, commandText, commandParameters).ExecuteReader(CommandBehavior.CloseConnection);
 			}
 			catch
 			{
@@ -59,10 +61,7 @@ namespace Share.Data
 			using (SqlConnection cn = new SqlConnection(connectionString))
 			{
 				cn.Open();
-				SqlCommand cmd = new SqlCommand();
-				cmd.Connection = cn;
-				CommClass.DBComm.PrepareCommand(cmd, commandType, commandText, commandParameters);
-				return cmd.ExecuteScalar();
+				return CreateCommand(cn, commandType, commandText, commandParameters).ExecuteScalar();
 			}
 		}
 
@@ -74,10 +73,7 @@ namespace Share.Data
 			using (SqlConnection cn = new SqlConnection(connectionString))
 			{
 				cn.Open();
-				SqlCommand cmd = new SqlCommand();
-				cmd.Connection = cn;
-				CommClass.DBComm.PrepareCommand(cmd, commandType, commandText, commandParameters);
-				return cmd.ExecuteNonQuery();
+				return CreateCommand(cn, commandType, commandText, commandParameters).ExecuteNonQuery();
 			}
 		}
 
@@ -86,10 +82,8 @@ namespace Share.Data
 		/// </summary>
 		public static int ExecuteNonQuery(SqlTransaction transaction, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
 		{
-			SqlCommand cmd = new SqlCommand();
-			cmd.Connection = transaction.Connection;
+			SqlCommand cmd = CreateCommand(transaction.Connection, commandType, commandText, commandParameters);
 			cmd.Transaction = transaction;
-			CommClass.DBComm.PrepareCommand(cmd, commandType, commandText, commandParameters);
 			return cmd.ExecuteNonQuery();
 		}
 	}
