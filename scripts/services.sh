@@ -20,11 +20,10 @@ start_services() {
   WORK=$(mktemp -d)
   chmod 755 "$WORK"
   trap stop_services EXIT
-  local bin
-  bin=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -n 1)
+  PG_BIN=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -n 1)
   mkdir "$WORK/pg" && chown postgres "$WORK/pg"
-  runuser -u postgres -- "$bin/initdb" -D "$WORK/pg" -A trust -U postgres -E UTF8 >/dev/null
-  runuser -u postgres -- "$bin/pg_ctl" -D "$WORK/pg" -l "$WORK/pg/log" -w \
+  runuser -u postgres -- "$PG_BIN/initdb" -D "$WORK/pg" -A trust -U postgres -E UTF8 >/dev/null
+  runuser -u postgres -- "$PG_BIN/pg_ctl" -D "$WORK/pg" -l "$WORK/pg/log" -w \
     -o "-p $PG_PORT -k $WORK/pg -c listen_addresses=127.0.0.1" start >/dev/null
   for db in db/*.sql; do
     name=$(basename "$db" .sql)
@@ -129,7 +128,6 @@ stop_services() {
   if [ -s "$WORK/standin.log" ]; then
     echo "== stand-in log"; cat "$WORK/standin.log"
   fi
-  runuser -u postgres -- "$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -n 1)/pg_ctl" \
-    -D "$WORK/pg" -m fast stop >/dev/null 2>&1
+  runuser -u postgres -- "$PG_BIN/pg_ctl" -D "$WORK/pg" -m fast stop >/dev/null 2>&1
   rm -rf "$WORK"
 }
