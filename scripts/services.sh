@@ -105,6 +105,7 @@ http {
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
+      fastcgi_param HTTP_HOST \$http_host;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_pass 127.0.0.1:59000;
     }

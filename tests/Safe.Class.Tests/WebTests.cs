@@ -50,8 +50,9 @@ namespace Safe.Class.Tests
 			using (HttpWebResponse response = Get("/pages/User.aspx"))
 			{
 				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-				Assert.EndsWith("/index.aspx", response.Headers["Location"]);
+				Assert.Equal(Site + "/index.aspx", response.Headers["Location"]);
 			}
+			Assert.Contains("signed in", Body("/index.aspx"));
 			SignIn();
 			Assert.Contains("account=u19;name=张三;", Body("/pages/User.aspx"));
 		}
