@@ -81,12 +81,12 @@ CONF
 }
 
 # The test site tests/web in its host: fastcgi-mono-server4 (127.0.0.1:59000) behind nginx
-# (http://127.0.0.1:58080); exports SITE_URL and SITE_DIR.
+# (http://127.0.0.1:58080), also as the virtual directory /app; exports SITE_URL and SITE_DIR.
 start_web() {
   export SITE_DIR="$PWD/tests/web" SITE_URL="http://127.0.0.1:58080"
   mkdir -p "$SITE_DIR/bin" "$WORK/nginx"
   cp src/bin/Debug/net48/Safe.Class.dll "$SITE_DIR/bin/"
-  fastcgi-mono-server4 /applications=/:"$SITE_DIR" /socket=tcp:127.0.0.1:59000 > "$WORK/fastcgi.log" 2>&1 &
+  fastcgi-mono-server4 /applications=/:"$SITE_DIR",/app:"$SITE_DIR" /socket=tcp:127.0.0.1:59000 > "$WORK/fastcgi.log" 2>&1 &
   FASTCGI_PID=$!
   cat > "$WORK/nginx/nginx.conf" <<CONF
 pid $WORK/nginx/nginx.pid;

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using Share.Data;
 using Safe.Class.Constant;
 
@@ -151,7 +152,8 @@ namespace Safe.Class.DataAccessLayer
 			//數字
 			else if(ColumnNameType==HelpConstant.COLUMNNAMETYPE_NUMERIC)
 			{
-				if(strColumnValue!="")
+				decimal numericValue;
+				if(strColumnValue!="" && decimal.TryParse(strColumnValue, NumberStyles.Float, CultureInfo.InvariantCulture, out numericValue))
 					this._SearchWhere = this._SearchWhere + LogicalOperator + "isnull(" + Enum.GetName(typeof(DBColumnName),objColumnName) + ",'')" + ComparisonOperator + strColumnValue ;
 			}
 		}

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Data;
+using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 using safespace.BAL;
 using Safe.Class.BusinessLogicLayer;
@@ -205,12 +206,24 @@ namespace Safe.Class.Tests
 			Assert.Equal(System.DBNull.Value, rows.Rows[1]["applyuser"]);
 			Assert.Equal("clerk", rows.Rows[2]["applyuser"]);
 
+			// a value the database refuses: the error reaches the caller and nothing is kept
+			grid = ResidentGrid("暂住");
+			PageGrid.Tick(grid, 0);
+			PageGrid.Tick(grid, 1);
+			((TextBox)grid.Items[1].Cells[9].FindControl("tempLiveAddr")).Text = new string('址', 101);
+			Assert.Throws<SqlException>(() => new Population().SaveApplation(grid, "clerk2"));
+			Assert.Equal(0, PageGrid.Rows("SELECT * FROM apptmp WHERE applyuser = 'clerk2'").Rows.Count);
+
 			// row 2 has no application: the whole batch rolls back
 			grid = ResidentGrid("暂住");
 			PageGrid.Tick(grid, 0);
 			PageGrid.Tick(grid, 1);
 			new Population().SaveApplicationConfirm(grid, "boss");
 			Assert.Equal(0, PageGrid.Rows("SELECT * FROM apptmp WHERE name LIKE '暂住%' AND confirmer IS NOT NULL").Rows.Count);
+
+			grid = ResidentGrid("暂住");
+			PageGrid.Tick(grid, 0);
+			Assert.Throws<SqlException>(() => new Population().SaveApplicationConfirm(grid, new string('b', 51)));
 
 			grid = ResidentGrid("暂住");
 			PageGrid.Tick(grid, 0);

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Data;
-using System.Data.SqlClient;
 using Safe.Class.BusinessLogicLayer;
 using Safe.Class.Constant;
 using Safe.Class.DataAccessLayer;
@@ -50,6 +49,7 @@ namespace Safe.Class.Tests
 			int id = int.Parse(b.Insert());
 			SchoolMajor found = new SchoolMajor();
 			found.AddSearchWhere(SchoolMajorBase.DBColumnName.MAJOR, STR, "=", "计算机");
+			found.AddSearchWhere(SchoolMajorBase.DBColumnName.SCHOOLID, NUM, "=", "二〇二");
 			Assert.Single(found.GetDataSet().Tables[0].Rows);
 			SchoolMajor c = new SchoolMajor();
 			c.Entity.ID = id;
@@ -75,6 +75,7 @@ namespace Safe.Class.Tests
 			SchoolOnTotal found = new SchoolOnTotal();
 			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.SCHOOLID, NUM, "=", "203");
 			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.GRADE, STR, " LIKE ", "二");
+			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.GIRLTOTAL, NUM, "=", "十二");
 			Assert.Single(found.GetDataSet().Tables[0].Rows);
 			SchoolOnTotal c = new SchoolOnTotal();
 			c.Entity.ID = id;
@@ -216,6 +217,7 @@ namespace Safe.Class.Tests
 			int id = int.Parse(b.Insert());
 			CardHuman found = new CardHuman();
 			found.AddSearchWhere(CardHumanBase.DBColumnName.IDNO, STR, "=", "420100199001010011");
+			found.AddSearchWhere(CardHumanBase.DBColumnName.ID, NUM, ">", "零");
 			Assert.Single(found.GetDataSet().Tables[0].Rows);
 			CardHuman c = new CardHuman();
 			c.Entity.ID = id;
@@ -254,22 +256,7 @@ namespace Safe.Class.Tests
 			Assert.False(c.Load());
 		}
 
-		// The three forms of AddSearchWhere's numeric branch
-		[Fact]
-		public void NumericValueUncheckedRunsAsWritten()
-		{
-			SchoolOnTotal a = new SchoolOnTotal();
-			a.Entity.SchoolID = 211; a.Entity.BoyTotal = 9;
-			a.Insert();
-			SchoolOnTotal found = new SchoolOnTotal();
-			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.SCHOOLID, NUM, "=", "211");
-			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.BOYTOTAL, NUM, ">=", "4+5");
-			Assert.Single(found.GetDataSet().Tables[0].Rows);
-			SchoolOnTotal bad = new SchoolOnTotal();
-			bad.AddSearchWhere(SchoolOnTotalBase.DBColumnName.BOYTOTAL, NUM, "=", "abc");
-			Assert.Throws<SqlException>(() => bad.GetDataSet());
-		}
-
+		// The two forms of AddSearchWhere's numeric branch
 		[Fact]
 		public void NumericValueNotANumberIsLeftOut()
 		{

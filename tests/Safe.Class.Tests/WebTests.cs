@@ -52,6 +52,10 @@ namespace Safe.Class.Tests
 				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
 				Assert.Equal(Site + "/index.aspx", response.Headers["Location"]);
 			}
+			using (HttpWebResponse response = Get("/app/pages/User.aspx"))
+			{
+				Assert.Equal(Site + "/app/index.aspx", response.Headers["Location"]);
+			}
 			Assert.Contains("signed in", Body("/index.aspx"));
 			SignIn();
 			Assert.Contains("account=u19;name=张三;", Body("/pages/User.aspx"));
@@ -82,6 +86,11 @@ namespace Safe.Class.Tests
 		[Fact]
 		public void UserControlShowsTheUserAndChecksTheFrame()
 		{
+			using (HttpWebResponse response = Get("/pages/Control.aspx"))
+			{
+				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+				Assert.EndsWith("/login.aspx", response.Headers["Location"]);
+			}
 			SignIn();
 			string page = Body("/pages/Control.aspx");
 			Assert.Contains("control account=f20;name=李四;", page);

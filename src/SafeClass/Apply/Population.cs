@@ -82,6 +82,7 @@ namespace Safe.Class.BusinessLogicLayer
             catch
             {
                 tran.Rollback();
+                throw;
             }
             finally
             {
@@ -133,6 +134,7 @@ namespace Safe.Class.BusinessLogicLayer
             catch
             {
                 tran.Rollback();
+                throw;
             }
             finally
             {

@@ -48,11 +48,11 @@ namespace WebBase.Web.BasePage
 		{
 			if(Request.ServerVariables["HTTP_HOST"].IndexOf(":")!=-1)
 			{//如果存在 Port
-				return "http://"+Request.ServerVariables["HTTP_HOST"].ToString();
+				return "http://"+Request.ServerVariables["HTTP_HOST"].ToString()+Request.ApplicationPath.TrimEnd('/');
 			}
 			else
 			{
-				if(Request.ServerVariables["APPL_MD_PATH"].ToString().IndexOf("ROOT")>0)
+				if(Request.ServerVariables["APPL_MD_PATH"].ToString().EndsWith("ROOT"))
 				{
 					return "http://"+Request.ServerVariables["HTTP_HOST"].ToString();
 				}

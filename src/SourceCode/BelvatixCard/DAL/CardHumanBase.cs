@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using Share.Data;
 using Safe.Class.Constant;
 using Safe.Class.DataAccessLayer;
@@ -209,7 +210,8 @@ namespace Safe.Class.DataAccessLayer
         }
         else if (ColumnNameType == HelpConstant.COLUMNNAMETYPE_NUMERIC)
         {
-            if (strColumnValue != "")
+            decimal numericValue;
+            if (strColumnValue != "" && decimal.TryParse(strColumnValue, NumberStyles.Float, CultureInfo.InvariantCulture, out numericValue))
             {
                 _SearchWhere += LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName) + ",'')" + ComparisonOperator + strColumnValue;
             }

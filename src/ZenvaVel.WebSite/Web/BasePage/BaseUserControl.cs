@@ -96,6 +96,8 @@ namespace WebBase.Web.BasePage
         /// <param name="e"></param>
         protected virtual void  Page_Load(object sender, System.EventArgs e)
         {
+            if (Session["f_useraccount"] == null)
+                Response.Redirect("../login.aspx");
             localUser.Account = Session["f_useraccount"].ToString();
             localUser.UserName = Session["f_username"].ToString();
             Response.Write("<script language=javascript>if (window == top || top.location.host != \"" + Session["WebSiteHost"].ToString() + "\"){top.window.location = '../login.aspx';}</script>");
