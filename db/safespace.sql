@@ -13,7 +13,7 @@ CREATE FUNCTION isnull(a numeric, b text) RETURNS numeric LANGUAGE sql IMMUTABLE
 CREATE FUNCTION isnull(a text, b text) RETURNS text LANGUAGE sql IMMUTABLE AS
     $$ SELECT coalesce(a, b) $$;
 
--- SchoolInfo (SourceCode/SchoolInfoBase.cs)
+-- SchoolInfo (DataAccessLayer/SchoolInfoBase.cs)
 CREATE TABLE schoolinfo (
     id serial PRIMARY KEY,
     schoolno varchar(20), schoolname varchar(100), address varchar(100), license varchar(50),
@@ -121,7 +121,7 @@ BEGIN
     END IF;
 END $$;
 
--- SchoolPlan (Data.Class/DataAccessLayer/SchoolPlanBase.cs)
+-- SchoolPlan (DataAccessLayer/SchoolPlanBase.cs)
 CREATE TABLE schoolplan (
     id serial PRIMARY KEY,
     schoolid integer, deliverdt varchar(40), boytotal integer, girltotal integer,
@@ -242,7 +242,7 @@ BEGIN
     END IF;
 END $$;
 
--- SchoolReal (Class/DataAccessLayer/SchoolReal.cs)
+-- SchoolReal (DataAccessLayer/SchoolRealBase.cs)
 CREATE TABLE schoolreal (
     id serial PRIMARY KEY,
     schoolid integer, deliverdt varchar(40), boytotal integer, girltotal integer,
@@ -288,7 +288,7 @@ BEGIN
     END IF;
 END $$;
 
--- SchoolRelation (WEB/App_Code/Class/DataAccessLayer/SchoolRelationBase.cs)
+-- SchoolRelation (DataAccessLayer/SchoolRelationBase.cs)
 CREATE TABLE schoolrelation (
     id serial PRIMARY KEY,
     schoolid integer, chargername varchar(20), relationname varchar(20), relationtel varchar(50),
@@ -335,7 +335,7 @@ BEGIN
     END IF;
 END $$;
 
--- SchoolAttach (WEB/App_Code/Class/DataAccessLayer/SchoolAttachBase.cs)
+-- SchoolAttach (DataAccessLayer/SchoolAttachBase.cs)
 CREATE TABLE schoolattach (
     id serial PRIMARY KEY,
     schoolid integer, attachtype varchar(2), attachpath varchar(100), lasteditby varchar(20),
@@ -376,7 +376,7 @@ BEGIN
     END IF;
 END $$;
 
--- SchoolLeader (schoolleader/SchoolLeaderBase.cs)
+-- SchoolLeader (DataAccessLayer/SchoolLeaderBase.cs)
 CREATE TABLE schoolleader (
     id serial PRIMARY KEY,
     leadername varchar(20), duty varchar(50), idcard varchar(20), schoolid integer,
@@ -417,7 +417,7 @@ BEGIN
     END IF;
 END $$;
 
--- CardHuman (SourceCode/BelvatixCard/DAL/CardHumanBase.cs)
+-- CardHuman (DataAccessLayer/CardHumanBase.cs)
 CREATE TABLE cardhuman (
     id serial PRIMARY KEY,
     name varchar(20), nation varchar(10), sex varchar(2), birth varchar(20), native varchar(20),
@@ -518,7 +518,7 @@ BEGIN
     END IF;
 END $$;
 
--- EdKillSend (SafeClass/KillRate/edKillSendBase.cs)
+-- EdKillSend (DataAccessLayer/edKillSendBase.cs)
 CREATE TABLE edkillsend (
     id serial PRIMARY KEY,
     pono varchar(10), senddepart varchar(50), sendcharger varchar(20), killtype varchar(10),
