@@ -259,7 +259,7 @@ namespace Safe.Class.DataAccessLayer
            
 
 			_TranType = HelpConstant.GetOne;
-			DataSet ds = (DataSet)SqlHelper.ExecuteDataset(HelpConstant.DBCONN_STRING, CommandType.StoredProcedure, "CardHuman_Sel_sp", this.GetstoredParams("Sel"));
+			DataSet ds = SqlHelper.ExecuteDataset(HelpConstant.DBCONN_STRING, CommandType.StoredProcedure, "CardHuman_Sel_sp", this.GetstoredParams("Sel"));
             
 			if(ds.Tables[0].Rows.Count != 1) return false;
 			

@@ -122,11 +122,11 @@ namespace Safe.Class.DataAccessLayer
            {
                if (ComparisonOperator == HelpConstant.COMPARE_LIKE)
                {
-                   _SearchWhere = _SearchWhere +LogicalOperator+ "isnull(" + System.Enum.GetName(typeof(DBColumnName), (object)objColumnName) + ",'')" + ComparisonOperator + "'" + strColumnValue + "%'";
+                   _SearchWhere = _SearchWhere +LogicalOperator+ "isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName) + ",'')" + ComparisonOperator + "'" + strColumnValue + "%'";
                }
                else
                {
-                   _SearchWhere = _SearchWhere +LogicalOperator+"isnull(" + System.Enum.GetName(typeof(DBColumnName), (object)objColumnName) + ",'')" + ComparisonOperator + "'" + strColumnValue + "'";
+                   _SearchWhere = _SearchWhere +LogicalOperator+"isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName) + ",'')" + ComparisonOperator + "'" + strColumnValue + "'";
                }
            }
 
@@ -136,7 +136,7 @@ namespace Safe.Class.DataAccessLayer
             {
                 if (strColumnValue != "")
                 {
-                        _SearchWhere = _SearchWhere + LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), (object)objColumnName) + ",'')" + ComparisonOperator + "'" + strColumnValue + "'";
+                        _SearchWhere = _SearchWhere + LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName) + ",'')" + ComparisonOperator + "'" + strColumnValue + "'";
                 }
             }
 
@@ -147,7 +147,7 @@ namespace Safe.Class.DataAccessLayer
                decimal numericValue;
                if (strColumnValue != "" && decimal.TryParse(strColumnValue, out numericValue))
                {
-                   _SearchWhere = _SearchWhere + LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), (object)objColumnName) + ",'')" + ComparisonOperator + strColumnValue;
+                   _SearchWhere = _SearchWhere + LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName) + ",'')" + ComparisonOperator + strColumnValue;
                }
            }
            
