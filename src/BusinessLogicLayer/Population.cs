@@ -26,8 +26,8 @@ namespace Safe.Class.BusinessLogicLayer
                 CheckBox ckb = null;
                 CheckBox ckbLiveID = null;
                 CheckBox ckbIsWHCenter = null;
-                string applyDateID = null;
-                string finishDateID = null;
+                string comeLocalDate = null;
+                string handleDate = null;
                 string tempLiveAddr = null;
                 int isLive = 0;
                 int isWHCenter = 0;
@@ -40,8 +40,8 @@ namespace Safe.Class.BusinessLogicLayer
                     strAppTmpID = DataGrid1.DataKeys[DataGrid1.Items[i].ItemIndex].ToString();
 
                     ckb = (CheckBox)DataGrid1.Items[i].Cells[0].FindControl("chkItem");
-                    applyDateID = ((TextBox)DataGrid1.Items[i].Cells[7].FindControl("comeLocalDateID1")).Text;
-                    finishDateID = ((TextBox)DataGrid1.Items[i].Cells[8].FindControl("handleDateID1")).Text;
+                    comeLocalDate = ((TextBox)DataGrid1.Items[i].Cells[7].FindControl("comeLocalDateID1")).Text;
+                    handleDate = ((TextBox)DataGrid1.Items[i].Cells[8].FindControl("handleDateID1")).Text;
                     tempLiveAddr = ((TextBox)DataGrid1.Items[i].Cells[9].FindControl("tempLiveAddr")).Text;
                     ckbLiveID = (CheckBox)DataGrid1.Items[i].Cells[10].FindControl("isLiveID");
                     ckbIsWHCenter = (CheckBox)DataGrid1.Items[i].Cells[11].FindControl("isWHCenter");
@@ -65,8 +65,8 @@ namespace Safe.Class.BusinessLogicLayer
                                                  new SqlParameter("@tranType","INSERT"),
                                                  new SqlParameter("@id",strAppTmpID),
                                                  new SqlParameter("@user",useraccount),
-                                                 new SqlParameter("@comeLocalDate",applyDateID),
-                                                 new SqlParameter("@handleDate",finishDateID),
+                                                 new SqlParameter("@comeLocalDate",comeLocalDate),
+                                                 new SqlParameter("@handleDate",handleDate),
                                                  new SqlParameter("@isLive",isLive),
                                                  new SqlParameter("@isWHCenter",isWHCenter),
                                                  new SqlParameter("@tempLiveAddr",tempLiveAddr)

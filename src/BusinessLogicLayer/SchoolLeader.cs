@@ -29,10 +29,10 @@ namespace Safe.Class.BusinessLogicLayer
         {
             string id = "";
             TranType = "UPDATE";
-            object objStudentNewSetting = SqlHelper.ExecuteScalar(HelpConstant.DBCONN_STRING,  CommandType.StoredProcedure, "SchoolLeader_Save_sp", GetstoredParams("UPDATE"));
-            if (objStudentNewSetting != null)
+            object objID = SqlHelper.ExecuteScalar(HelpConstant.DBCONN_STRING,  CommandType.StoredProcedure, "SchoolLeader_Save_sp", GetstoredParams("UPDATE"));
+            if (objID != null)
             {
-                id = objStudentNewSetting.ToString();
+                id = objID.ToString();
             }
             return id;
         }

@@ -222,10 +222,10 @@ namespace Safe.Class.DataAccessLayer
         {
             _TranType = "INSERT";
 
-            string effectedRows = Convert.ToString(SqlHelper.ExecuteScalar(HelpConstant.DBCONN_STRING, CommandType.StoredProcedure, "SchoolAttach_Save_sp",
+            string newID = Convert.ToString(SqlHelper.ExecuteScalar(HelpConstant.DBCONN_STRING, CommandType.StoredProcedure, "SchoolAttach_Save_sp",
                                                         GetstoredParams("Save")));
 
-            return effectedRows;
+            return newID;
         }
 
         public bool Delete()

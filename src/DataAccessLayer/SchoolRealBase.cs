@@ -192,15 +192,15 @@ namespace Safe.Class.DataAccessLayer
     public bool Load() 
     {
       _TranType = "ONE";
-      DataSet e = Share.Data.SqlHelper.ExecuteDataset(HelpConstant.DBCONN_STRING, CommandType.StoredProcedure, "SchoolReal_Sel_sp", GetstoredParams("Sel"));
+      DataSet ds = Share.Data.SqlHelper.ExecuteDataset(HelpConstant.DBCONN_STRING, CommandType.StoredProcedure, "SchoolReal_Sel_sp", GetstoredParams("Sel"));
       
-			if (e.Tables[0].Rows.Count != 1) 
+			if (ds.Tables[0].Rows.Count != 1) 
 			{
         return false;
 			} 
 			else 
 			{
-        DataRow row = e.Tables[0].Rows[0];
+        DataRow row = ds.Tables[0].Rows[0];
         _Entity.ID = (row["ID"] == DBNull.Value)?HelpConstant.INT_DEFAULT_VALUE:System.Convert.ToInt32(row["ID"]);
         _Entity.SchoolID = (row["SchoolID"] == DBNull.Value)?HelpConstant.INT_DEFAULT_VALUE:System.Convert.ToInt32(row["SchoolID"]);
         _Entity.DeliverDT = (row["DeliverDT"] == DBNull.Value)?HelpConstant.DATETIME_DEFAULT_VALUE:row["DeliverDT"].ToString();

@@ -241,10 +241,10 @@ namespace Safe.Class.DataAccessLayer
         {
             _TranType = "INSERT";
 
-            string effectedRows = Convert.ToString(SqlHelper.ExecuteScalar(HelpConstant.DBCONN_STRING, CommandType.StoredProcedure, "SchoolRelation_Save_sp",
+            string newID = Convert.ToString(SqlHelper.ExecuteScalar(HelpConstant.DBCONN_STRING, CommandType.StoredProcedure, "SchoolRelation_Save_sp",
                                                         GetstoredParams("Save")));
 
-            return effectedRows;
+            return newID;
         }
 
         public bool Delete()

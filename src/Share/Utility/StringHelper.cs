@@ -42,8 +42,8 @@ namespace Share.Utility
         {
             string [] retStrings ;
             string MString = mstring.Trim();
-            char [] SpaceChar = new char[]{'*'};
-            retStrings=MString.Split(SpaceChar);
+            char [] SplitChar = new char[]{'*'};
+            retStrings=MString.Split(SplitChar);
             return retStrings;
         }
 
@@ -115,8 +115,8 @@ namespace Share.Utility
         {
             string[] retStrings;
             string MString = mstring.Trim();
-            char[] SpaceChar = new char[] { '|' };
-            retStrings = MString.Split(SpaceChar);
+            char[] SplitChar = new char[] { '|' };
+            retStrings = MString.Split(SplitChar);
             return retStrings;
         }
 

@@ -124,16 +124,16 @@ namespace safespace.BAL
             //公司資訊
              companyid = fields[0].ToString().Trim();
              companydetailid = "";
-             bool bo =false;
+             bool blnCheck =false;
              for (int i = 0; i < DataGrid1.Items.Count; i++)
              {
                  CheckBox chk = (CheckBox)DataGrid1.Items[i].Cells[0].FindControl("chkItem");
                  if (chk.Checked)
                  {
-                     bo=true;
+                     blnCheck=true;
                  }
              }
-             if (bo)
+             if (blnCheck)
              {
                  for (int i = 0; i < DataGrid1.Items.Count; i++)
                  {
