@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Safe.Class.Tests
 {
-	// J11-J16: card applications, entry permits and temporary residents
+	// Card applications, entry permits and temporary residents
 	public class CardTests
 	{
 		private static ArrayList List(params string[] values)

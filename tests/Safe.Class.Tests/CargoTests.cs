@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Safe.Class.Tests
 {
-	// J17: Cargo's customers, over Integrated Security (a Kerberos ticket of the test command)
+	// Cargo's customers, over Integrated Security (a Kerberos ticket of the test command)
 	public class CargoTests
 	{
 		[Fact]

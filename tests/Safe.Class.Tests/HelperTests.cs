@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Safe.Class.Tests
 {
-	// J18: StringHelper and DateHelper, the parts that need no web host
+	// StringHelper and DateHelper, the parts that need no web host
 	public class HelperTests
 	{
 		[Fact]

@@ -7,11 +7,11 @@ using Xunit;
 
 namespace Safe.Class.Tests
 {
-	// J2-J10: each record class saves two records, loads one, finds one, saves it changed, deletes it
+	// Each record class saves two records, loads one, finds one, saves it changed, deletes it
 	public class RecordTests
 	{
-		private const string NUM = " NUMERIC ";
-		private const string STR = " STRING ";
+		private static readonly string NUM = HelpConstant.COLUMNNAMETYPE_NUMERIC;
+		private static readonly string STR = HelpConstant.COLUMNNAMETYPE_STRING;
 
 		[Fact]
 		public void SchoolPlanRecords()
@@ -24,7 +24,7 @@ namespace Safe.Class.Tests
 			int id = int.Parse(b.Insert());
 			SchoolPlan found = new SchoolPlan();
 			found.AddSearchWhere(SchoolPlanBase.DBColumnName.SCHOOLID, NUM, "=", "201");
-			found.AddSearchWhere(SchoolPlanBase.DBColumnName.DELIVERDT, " DATE ", "=", "2024-09-01");
+			found.AddSearchWhere(SchoolPlanBase.DBColumnName.DELIVERDT, HelpConstant.COLUMNNAMETYPE_DATE, "=", "2024-09-01");
 			Assert.Single(found.GetDataSet().Tables[0].Rows);
 			SchoolPlan c = new SchoolPlan();
 			c.Entity.ID = id;
@@ -74,7 +74,7 @@ namespace Safe.Class.Tests
 			int id = int.Parse(b.Insert());
 			SchoolOnTotal found = new SchoolOnTotal();
 			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.SCHOOLID, NUM, "=", "203");
-			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.GRADE, STR, " LIKE ", "二");
+			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.GRADE, STR, HelpConstant.COMPARE_LIKE, "二");
 			found.AddSearchWhere(SchoolOnTotalBase.DBColumnName.GIRLTOTAL, NUM, "=", "十二");
 			Assert.Single(found.GetDataSet().Tables[0].Rows);
 			SchoolOnTotal c = new SchoolOnTotal();
@@ -279,7 +279,7 @@ namespace Safe.Class.Tests
 			a.Entity.SchoolID = 214;
 			int second = int.Parse(a.Insert());
 			SchoolAttach found = new SchoolAttach();
-			found.AddSearchWhere(SchoolAttachBase.DBColumnName.ID, NUM, " IN ", "(" + first + "x, " + second + ";)");
+			found.AddSearchWhere(SchoolAttachBase.DBColumnName.ID, NUM, HelpConstant.COMPARE_IN, "(" + first + "x, " + second + ";)");
 			Assert.Equal(2, found.GetDataSet().Tables[0].Rows.Count);
 			SchoolAttach one = new SchoolAttach();
 			one.AddSearchWhere(SchoolAttachBase.DBColumnName.ID, NUM, "=", first + "abc");

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Safe.Class.Tests
 {
-	// J1: school records through SchoolInfo, the SQL Server stand-in and PostgreSQL
+	// School records through SchoolInfo, the SQL Server stand-in and PostgreSQL
 	public class SchoolInfoTests
 	{
 		private static SchoolInfo NewSchool(string name)

@@ -6,8 +6,9 @@ using Xunit;
 
 namespace Safe.Class.Tests
 {
-	// J18-J20 in the ASP.NET host: the test site tests/web behind nginx and fastcgi-mono-server4,
-	// started by the test command (SITE_URL, SITE_DIR); cookies kept, redirects not followed
+	// StringHelper.DeleteFile, the page base and the user-control base in the ASP.NET host: the test
+	// site tests/web behind nginx and fastcgi-mono-server4, started by the test command (SITE_URL,
+	// SITE_DIR); cookies kept, redirects not followed
 	public class WebTests
 	{
 		private static readonly string Site = Environment.GetEnvironmentVariable("SITE_URL");
