@@ -27,13 +27,19 @@ namespace Safe.Class.BusinessLogicLayer
 				new SqlParameter("@SchoolID",schoolid)
 			};
 			SqlDataReader dr=SqlHelper.ExecuteReader(HelpConstant.DBCONN_STRING,CommandType.StoredProcedure,"SchoolReal_Sel_sp",myPara);
-			if(dr.Read())
+			try
 			{
-				BoyTotal=int.Parse(dr["BoyTotal"].ToString());
-				GirlTotal=int.Parse(dr["GirlTotal"].ToString());
-				List.Add(dr["Total"].ToString());
+				if(dr.Read())
+				{
+					BoyTotal=int.Parse(dr["BoyTotal"].ToString());
+					GirlTotal=int.Parse(dr["GirlTotal"].ToString());
+					List.Add(dr["Total"].ToString());
+				}
 			}
-			dr.Close();
+			finally
+			{
+				dr.Close();
+			}
 			if(BoyTotal!=0)
 			{
 				int max=GetMax(BoyTotal,GirlTotal);

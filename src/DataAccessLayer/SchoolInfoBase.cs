@@ -247,7 +247,7 @@ namespace Safe.Class.DataAccessLayer
 			}else if (ColumnNameType==Constant.HelpConstant.COLUMNNAMETYPE_NUMERIC){
                 decimal numericValue;
                 if (strColumnValue != "" && decimal.TryParse(strColumnValue.Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out numericValue)) { 
-					_SearchWhere =_SearchWhere + LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName)  + ",'')" + ComparisonOperator + strColumnValue ;
+					_SearchWhere =_SearchWhere + LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName)  + ",'')" + ComparisonOperator + numericValue.ToString(System.Globalization.CultureInfo.InvariantCulture) ;
 				}
 			}
 		}

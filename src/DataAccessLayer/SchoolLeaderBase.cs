@@ -147,7 +147,7 @@ namespace Safe.Class.DataAccessLayer
                decimal numericValue;
                if (strColumnValue != "" && decimal.TryParse(strColumnValue, out numericValue))
                {
-                   _SearchWhere = _SearchWhere + LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName) + ",'')" + ComparisonOperator + strColumnValue;
+                   _SearchWhere = _SearchWhere + LogicalOperator + "isnull(" + System.Enum.GetName(typeof(DBColumnName), objColumnName) + ",'')" + ComparisonOperator + numericValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                }
            }
            
