@@ -330,20 +330,26 @@ namespace safespace.BAL
 			myCmd.Connection = myConn; 
 			myCmd.CommandType = CommandType.StoredProcedure;
 			DataSet ds = new DataSet("Invoice");
-			myCmd.Parameters.Clear();
-			myCmd.CommandText="ComeUserEdit";
-			myCmd.Parameters.Add("@TranType", "RealDetailgrid");
-			myCmd.Parameters.Add("@Comeuserid", userid);
-			SqlDataAdapter da1 = new SqlDataAdapter (myCmd);
-			da1.Fill(ds, "Header");
+			try
+			{
+				myCmd.Parameters.Clear();
+				myCmd.CommandText="ComeUserEdit";
+				myCmd.Parameters.Add("@TranType", "RealDetailgrid");
+				myCmd.Parameters.Add("@Comeuserid", userid);
+				SqlDataAdapter da1 = new SqlDataAdapter (myCmd);
+				da1.Fill(ds, "Header");
              
-			myCmd.Parameters.Clear();
-			myCmd.CommandText="ComeRecordEdit";
-			myCmd.Parameters.Add("@TranType", "ComeRecord");
-			myCmd.Parameters.Add("@Comeuserid", userid);
-			SqlDataAdapter da2 = new SqlDataAdapter (myCmd);
-			da2.Fill(ds, "Detail");
-			myConn.Close();
+				myCmd.Parameters.Clear();
+				myCmd.CommandText="ComeRecordEdit";
+				myCmd.Parameters.Add("@TranType", "ComeRecord");
+				myCmd.Parameters.Add("@Comeuserid", userid);
+				SqlDataAdapter da2 = new SqlDataAdapter (myCmd);
+				da2.Fill(ds, "Detail");
+			}
+			finally
+			{
+				myConn.Close();
+			}
 			return ds;
 		}
 	}
