@@ -20,7 +20,7 @@ namespace Share.Utility
         public static string GetLastRightOf(string LookFor, string myString) //從right找起
         {
              int LastRight = myString.LastIndexOf(LookFor); 
-            return myString.Substring(LastRight + 1);
+            return myString.Substring(LastRight < 0 ? 0 : LastRight + LookFor.Length);
         }
 
         public string SetPicUrl(string PicUrl)
@@ -136,7 +136,7 @@ namespace Share.Utility
             {
                 tempAmount = amount.Substring(0, amount.IndexOf("."));
             }
-            while (tempAmount.Length > 3)
+            while (tempAmount.TrimStart('-').Length > 3)
             {
                 retStr = "," + tempAmount.Substring(tempAmount.Length - 3, 3) + retStr;
                 tempAmount = tempAmount.Substring(0, tempAmount.Length - 3);
